@@ -1,0 +1,12 @@
+namespace InterceptorContext.ContentReputation
+{
+    /// <summary>
+    /// Next step for a message after content reputation analysis.
+    /// </summary>
+    public enum MessageContentReputationAction
+    {
+        Skip,
+        Defer,
+        Rescan
+    }
+}

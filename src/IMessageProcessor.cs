@@ -1,0 +1,11 @@
+namespace InterceptorContext
+{
+    /// <summary>
+    /// One processing step over a message context.
+    /// </summary>
+    public interface IMessageProcessor<TMessage>
+        where TMessage : IMessage
+    {
+        ProcessResult Process(MessageContext<TMessage> context);
+    }
+}

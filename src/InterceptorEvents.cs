@@ -1,0 +1,10 @@
+namespace InterceptorContext
+{
+    /// <summary>
+    /// Events raised by interceptors.
+    /// </summary>
+    public enum InterceptorEvents
+    {
+        MessageProcessingRequested
+    };
+}

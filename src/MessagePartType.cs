@@ -1,0 +1,11 @@
+namespace InterceptorContext
+{
+    /// <summary>
+    /// Whether the scanned part is a body or an attachment.
+    /// </summary>
+    public enum MessagePartType
+    {
+        Body,
+        Attachment
+    }
+}

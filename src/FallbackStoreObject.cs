@@ -59,9 +59,8 @@ namespace InterceptorContext
             // The position must lie in 0.._length before a write, or the guard throws.
             Guard.ArgumentInRange(_currentPosition, "Current position is invalid", 0, _length);
 
-            // Length grows by count at every write, whatever the current position. For example,
-            // writing 10 bytes at position 0 and then 5 bytes gives a length of 15.
-            _length += count;
+            // A write ends at the position plus its count; Length is the furthest end reached.
+            _length = Math.Max(_length, _currentPosition + count);
 
             UpdateCurrentPosition(count, SeekOrigin.Current);
         }
@@ -86,11 +85,11 @@ namespace InterceptorContext
             get { return _length; }
         }
 
-        /// <summary>
-        /// Position is a separate auto-property and is not tied to _currentPosition, which Seek and
-        /// Write use.
-        /// </summary>
-        public override long Position { get; set; }
+        public override long Position
+        {
+            get { return _currentPosition; }
+            set { UpdateCurrentPosition(value, SeekOrigin.Begin); }
+        }
 
         public override long Seek(long offset, SeekOrigin origin)
         {
@@ -107,9 +106,7 @@ namespace InterceptorContext
                     break;
 
                 case SeekOrigin.End:
-                    // For End, a positive offset moves backward from the end. For example, with a
-                    // length of 100, an offset of 10 gives 90.
-                    requestedAbsoluteOffset = _length - offset;
+                    requestedAbsoluteOffset = _length + offset;
                     break;
 
                 case SeekOrigin.Current:

@@ -99,6 +99,9 @@ namespace InterceptorContext.MessageProperties
 			{
 				message.AttachmentNamesToRemove = AttachmentNamesToRemove;
 			}
+
+			// This one has no Changed flag: the scan's removal decision is written as it is.
+			message.HasInfectedAttachmentsThatShouldBeRemoved = HasInfectedAttachmentsThatShouldBeRemoved;
 		}
 	}
 }

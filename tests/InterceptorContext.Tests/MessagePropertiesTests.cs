@@ -66,6 +66,7 @@ namespace InterceptorContext.Tests
             snapshot.AntivirusStamp = 42;
             snapshot.AttachmentsToAdd = new[] { attachment };
             snapshot.AttachmentNamesToRemove = new[] { "eicar.com" };
+            snapshot.HasInfectedAttachmentsThatShouldBeRemoved = true;
             snapshot.Scl = "9";
 
             new AntivirusTransportMessageChangedPropertySet(snapshot).ApplyTo(original);
@@ -73,6 +74,7 @@ namespace InterceptorContext.Tests
             Assert.Equal(42u, original.AntivirusStamp);
             Assert.Equal(new[] { attachment }, original.AttachmentsToAdd);
             Assert.Equal(new[] { "eicar.com" }, original.AttachmentNamesToRemove);
+            Assert.True(original.HasInfectedAttachmentsThatShouldBeRemoved);
             Assert.Equal("9", original.Scl);
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 using Enterprise.Common.Logging;
 using InterceptorContext.ContentReputation;
@@ -35,16 +34,6 @@ namespace InterceptorContext.Tests
             Assert.Equal(
                 new object[] { MessageContentReputationAction.Skip, TimeSpan.Zero, string.Empty, string.Empty },
                 new object[] { skip.Action, skip.DeferPeriod, skip.HeloDomain, skip.ClientAddress });
-        }
-
-        private sealed class RecordingLogger : ILogger
-        {
-            public readonly List<string> Entries = new List<string>();
-
-            public void Write(string message, EventSeverity eventType, string category, int eventId)
-            {
-                Entries.Add(string.Format("{0}|{1}|{2}|{3}", eventType, category, eventId, message));
-            }
         }
     }
 }

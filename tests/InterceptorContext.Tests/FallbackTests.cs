@@ -214,40 +214,5 @@ namespace InterceptorContext.Tests
                     Process(new MessageContext<IMessage>(processorRequest.ContentId, processorRequest.PropertySet)), null);
             }
         }
-
-        private sealed class RemoteScanner : IAntispamTransportProcessor, IAntivirusTransportProcessor, IAntivirusVsapiProcessor
-        {
-            public static readonly ProcessResult Result = new ProcessResult(MelnotecResult.AllClear, FilterAction.Delete, "remote");
-
-            public Exception Failure { get; set; }
-
-            public int Calls { get; private set; }
-
-            public AntispamTransportProcessorResult Process(AntispamTransportProcessorRequest processorRequest)
-            {
-                return new AntispamTransportProcessorResult(Answer(), null);
-            }
-
-            public AntivirusTransportProcessorResult Process(AntivirusTransportProcessorRequest processorRequest)
-            {
-                return new AntivirusTransportProcessorResult(Answer(), null);
-            }
-
-            public AntivirusVsapiProcessorResult Process(AntivirusVsapiProcessorRequest processorRequest)
-            {
-                return new AntivirusVsapiProcessorResult(Answer(), null);
-            }
-
-            private ProcessResult Answer()
-            {
-                Calls++;
-                if (Failure != null)
-                {
-                    throw Failure;
-                }
-
-                return Result;
-            }
-        }
     }
 }

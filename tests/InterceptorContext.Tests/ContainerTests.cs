@@ -14,7 +14,7 @@ using Enterprise.Common.Melnotec;
 using Enterprise.Common.PerformanceCounters;
 using Enterprise.Logging.ComponentLogging;
 using InterceptorContext.Containers;
-using InterceptorContext.FallbackServices;
+using InterceptorContext.Example;
 using InterceptorContext.MessageProperties;
 using Xunit;
 
@@ -25,6 +25,8 @@ namespace InterceptorContext.Tests
         private readonly WatchdogServiceProvider _watchdog = new WatchdogServiceProvider();
         private readonly LiteContainer _liteContainer = new LiteContainer();
         private readonly EagerObjectsInitializer _eagerObjects = new EagerObjectsInitializer();
+        private readonly EventRegistry _events =
+            ((ILoggerEventsContainer)new InterceptorLoggerEventsContainer(new LiteContainer())).LoggerEventRegistry();
 
         public ContainerTests()
         {
@@ -37,7 +39,7 @@ namespace InterceptorContext.Tests
             var remoteLogger = new RecordingLogger();
             _watchdog.Publish<ILogger>(remoteLogger);
             _watchdog.Publish<IAntispamTransportProcessor>(new RemoteScanner());
-            var container = new AntispamContainer(_liteContainer, _eagerObjects);
+            var container = new AntispamInterceptorContainer(_liteContainer, _eagerObjects);
             var request = new AntispamTransportProcessorRequest(Guid.NewGuid(), new AntispamTransportMessageProperties());
 
             Assert.Equal(MelnotecResult.Failed, container.MessageProcessor().Process(request).ProcessResult.MelnotecResult);
@@ -53,7 +55,7 @@ namespace InterceptorContext.Tests
 
             container.ComponentLogger().WriteVerbose("after the switch");
 
-            int eventId = container.Events.Resolve("AntispamTransportAgent", CommonLogEventType.Verbose).EventId;
+            int eventId = _events.Resolve("AntispamTransportAgent", CommonLogEventType.Verbose).EventId;
             Assert.Equal("Verbose|AntispamTransportAgent|" + eventId + "|after the switch", remoteLogger.Entries.Last());
             Assert.DoesNotContain(remoteLogger.Entries, entry => entry.EndsWith("before the switch"));
         }
@@ -66,8 +68,8 @@ namespace InterceptorContext.Tests
             skipping.Override("_skipServerInfoHeader", () => true);
             var skipped = new AntispamTransportMessageProperties();
 
-            new AntispamContainer(_liteContainer, _eagerObjects).ServerInfoHeaderSetter().SetServerInfoHeader(message);
-            new AntispamContainer(skipping, _eagerObjects).ServerInfoHeaderSetter().SetServerInfoHeader(skipped);
+            new AntispamInterceptorContainer(_liteContainer, _eagerObjects).ServerInfoHeaderSetter().SetServerInfoHeader(message);
+            new AntispamInterceptorContainer(skipping, _eagerObjects).ServerInfoHeaderSetter().SetServerInfoHeader(skipped);
 
             Assert.Equal("X-KSE-ServerInfo: " + HostAndDomainEnvironment.FullMachineName, message.NewHeaders[0].ToString());
             Assert.Equal(2, message.NewHeaders.Length);
@@ -77,18 +79,17 @@ namespace InterceptorContext.Tests
         [Fact]
         public void HandlerAndDelayCounterAreBuiltForTheInterceptor()
         {
-            var container = new AntispamContainer(_liteContainer, _eagerObjects);
+            var container = new AntispamInterceptorContainer(_liteContainer, _eagerObjects);
 
             var counter = Assert.IsType<AverageTimeSpentCounter>(container.DelayCounter());
 
             Assert.IsType<MessageProcessingResultHandler>(container.MessageHandler());
-            Assert.Equal(new[] { "Antispam Transport Agent", "Average scan time" }, new[] { counter.CategoryName, counter.CounterName });
+            Assert.Equal(new[] { "Antispam Transport Agent", "Average message processing time" }, new[] { counter.CategoryName, counter.CounterName });
         }
 
         [Fact]
         public void EventRegistryResolvesTheMailboxAgentsOwnAndEachSubsystemsCommonEvents()
         {
-            EventRegistry events = new AntispamContainer(_liteContainer, _eagerObjects).Events;
             var mailboxEvents = new[]
             {
                 MailboxScannerLogEventType.HandledMessage, MailboxScannerLogEventType.ExecutionError,
@@ -99,16 +100,16 @@ namespace InterceptorContext.Tests
 
             Assert.Equal(
                 new[] { "51903 Info ", "51904 Error eventLog", "51905 Warning ", "51906 Warning ", "51907 Warning " },
-                mailboxEvents.Select(eventType => Describe(events.Resolve("AntivirusMailboxAgent", eventType))));
+                mailboxEvents.Select(eventType => Describe(_events.Resolve("AntivirusMailboxAgent", eventType))));
             var common = subsystems.SelectMany(subsystem => new[]
             {
-                events.Resolve(subsystem, CommonLogEventType.Verbose), events.Resolve(subsystem, CommonLogEventType.Exception)
+                _events.Resolve(subsystem, CommonLogEventType.Verbose), _events.Resolve(subsystem, CommonLogEventType.Exception)
             }).ToArray();
             Assert.Equal(10, common.Select(settings => settings.EventId).Distinct().Count());
             Assert.All(common, settings => Assert.Equal(
                 settings.EventType.Equals(CommonLogEventType.Verbose) ? EventSeverity.Verbose : EventSeverity.Error, settings.Severity));
-            Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => events.Resolve("Mailbox", CommonLogEventType.Verbose));
-            Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => events.Resolve("Kernel", MailboxScannerLogEventType.HandledMessage));
+            Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => _events.Resolve("Mailbox", CommonLogEventType.Verbose));
+            Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => _events.Resolve("Kernel", MailboxScannerLogEventType.HandledMessage));
         }
 
         [Fact]
@@ -139,58 +140,6 @@ namespace InterceptorContext.Tests
         private static string Describe(LogEventSettings settings)
         {
             return settings.EventId + " " + settings.Severity + " " + string.Join(",", settings.Targets);
-        }
-
-        /// <summary>
-        /// An antispam transport interceptor's container, as the agent subclasses it.
-        /// </summary>
-        private sealed class AntispamContainer : InterceptorContainerBase<IAntispamTransportProcessor>
-        {
-            public AntispamContainer(ILiteContainer container, IEagerObjectsInitializer eagerObjectsInitializer)
-                : base(
-                    container,
-                    eagerObjectsInitializer,
-                    "AntispamTransportAgent",
-                    new PerformanceCounterDescriptor("Average scan time"),
-                    liteContainer => new InterceptorLoggerEventsContainer(liteContainer))
-            {
-            }
-
-            public EventRegistry Events
-            {
-                get { return LoggerEventRegistry(); }
-            }
-
-            protected override Func<string> PerformanceCounterCategoryName
-            {
-                get { return () => "Antispam Transport Agent"; }
-            }
-
-            protected override IAntispamTransportProcessor CreateEmergencyMessageProcessor()
-            {
-                return new EmergencyProcessor();
-            }
-
-            protected override IAntispamTransportProcessor CreateFallbackingMessageProcessor(
-                FallbackServiceArguments<IAntispamTransportProcessor> arguments)
-            {
-                return new AntispamTransportFallbackProcessor(arguments);
-            }
-        }
-
-        private sealed class EmergencyProcessor : EmergencyMessageProcessor<IAntispamTransportMessage>, IAntispamTransportProcessor
-        {
-            public EmergencyProcessor()
-                : base(FilterAction.Pass)
-            {
-            }
-
-            public AntispamTransportProcessorResult Process(AntispamTransportProcessorRequest processorRequest)
-            {
-                return new AntispamTransportProcessorResult(
-                    Process(new MessageContext<IAntispamTransportMessage>(processorRequest.ContentId, processorRequest.PropertySet)),
-                    new AntispamTransportMessageChangedPropertySet(processorRequest.PropertySet));
-            }
         }
     }
 }

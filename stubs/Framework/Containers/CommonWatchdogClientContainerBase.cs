@@ -30,8 +30,8 @@ namespace Common.Containers
             RemoteServiceProvider = RegisterOverridableSingleton<IProvider>(
                 () => RemoteServiceProvider,
                 () => new WatchdogServiceProvider());
-            ResourceProvider = RegisterSingleton<IResourceProvider>(() => new Enterprise.Common.Localizing.ResourceProvider());
-            CurrentTimeProvider = RegisterSingleton<ICurrentTimeProvider>(() => new Enterprise.Common.Scheduling.CurrentTimeProvider());
+            ResourceProvider = RegisterSingleton<IResourceProvider>(() => new ResourceProvider());
+            CurrentTimeProvider = RegisterSingleton<ICurrentTimeProvider>(() => new CurrentTimeProvider());
         }
 
         protected StartupContainer StartupContainer { get; private set; }

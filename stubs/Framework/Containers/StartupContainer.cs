@@ -12,7 +12,7 @@ namespace Common.Containers
         public StartupContainer(ILiteContainerContentManager container)
         {
             StartupEnvironmentLogger = container.RegisterSingleton<IComponentLogger>(() => new StandardErrorLogger());
-            JobExecuter = container.RegisterSingleton<IJobExecuter>(() => new Enterprise.Common.Scheduling.JobExecuter(StartupEnvironmentLogger()));
+            JobExecuter = container.RegisterSingleton<IJobExecuter>(() => new JobExecuter(StartupEnvironmentLogger()));
         }
 
         public Func<IJobExecuter> JobExecuter { get; private set; }

@@ -22,7 +22,6 @@ namespace InterceptorContext
 
         public override void Flush()
         {
-            throw new NotImplementedException();
         }
 
         Guid IStoreObject.Id

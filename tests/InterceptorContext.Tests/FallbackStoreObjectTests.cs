@@ -26,6 +26,19 @@ namespace InterceptorContext.Tests
         }
 
         [Fact]
+        public void AWriterOverTheStreamFlushesItsWritesIntoTheLength()
+        {
+            var stream = new FallbackStoreObject();
+
+            using (var writer = new StreamWriter(stream, leaveOpen: true))
+            {
+                writer.Write("hello");
+            }
+
+            Assert.Equal(5, stream.Length);
+        }
+
+        [Fact]
         public void SeekAndPositionMoveThePositionThatWritesUse()
         {
             var stream = new FallbackStoreObject();

@@ -208,9 +208,9 @@ namespace InterceptorContext.Containers
         /// </summary>
         private IStopwatchCounter CreateDelayCounter(string counterCategoryName, PerformanceCounterDescriptor descriptor)
 		{
-			var delayCounter = new PerformanceCounterFactory(
+			var counterFactory = new PerformanceCounterFactory(
 				counterCategoryName, new PerformanceCounterCategoriesManager(_componentLogger()), new TicksCountProvider());
-			return delayCounter.CreateAverageTimeSpentCounter(descriptor);
+			return counterFactory.CreateAverageTimeSpentCounter(descriptor);
 		}
 
 		private IComponentLogger CreateComponentLogger()

@@ -97,10 +97,9 @@ namespace InterceptorContext
 
         private TimeSpan GetSystemUpTime()
         {
-            long hightPerformanceTimestamp = Stopwatch.GetTimestamp();
             // Timestamp ticks divided by ticks per second gives seconds. For example 3.6e10 ticks
             // at 1e7 per second is 3600 s, which is 1 hour.
-            double seconds = (double)hightPerformanceTimestamp / Stopwatch.Frequency;
+            double seconds = (double)Stopwatch.GetTimestamp() / Stopwatch.Frequency;
             return TimeSpan.FromSeconds(seconds);
         }
     }

@@ -40,7 +40,7 @@ namespace InterceptorContext
             // Dispose.
             _loggerInitializingJob = delayedJobExecuter.StartPeriodicJobNow(
                 TimeSpan.FromMinutes(1.0),
-                CheckWatchdogAccessability);
+                CheckWatchdogAccessibility);
         }
 
         public void Dispose()
@@ -48,7 +48,7 @@ namespace InterceptorContext
             _loggerInitializingJob.Cancel();
         }
 
-        private void CheckWatchdogAccessability()
+        private void CheckWatchdogAccessibility()
         {
             try
             {

@@ -12,7 +12,7 @@ namespace InterceptorContext
         void Handle<TMessage, TChangedPropertySet>(
             MessageProcessingResult<TChangedPropertySet> messageProcessingResult,
             TMessage originalMessage,
-            System.Action applyChangedMessageProprtiesToOriginalMessage,
+            System.Action applyChangedMessagePropertiesToOriginalMessage,
             IMessageSource messageSource,
             IStoredMessageContent content)
             where TChangedPropertySet : IChangedPropertySet
